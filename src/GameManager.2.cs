@@ -2,12 +2,10 @@ using System;
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Audio;
 using Microsoft.Xna.Framework.Content;
-using Microsoft.Xna.Framework.GamerServices;
 using Microsoft.Xna.Framework.Graphics;
 using Microsoft.Xna.Framework.Input;
 using Microsoft.Xna.Framework.Media;
 using System.Threading;
-using EpsilonLevelEditor;
 
 namespace Epsilon
     {
@@ -16,14 +14,6 @@ namespace Epsilon
     /// </summary>
     public partial class GameManager : Microsoft.Xna.Framework.DrawableGameComponent
         {
-        public enum screen_kind
-            {
-            Menu,
-            Gameplay,
-            SelectLevel,
-            Options
-            }
-
         /// <summary>
         /// Update controls in Options layout
         /// </summary>
@@ -184,7 +174,7 @@ namespace Epsilon
                     if (B.tag == 1)//Resolution
                         {
                         bool FOUNDED = false;
-                        for (int c1 = resolutions.Count-1; c1 > 1; c1--)
+                        for (int c1 = resolutions.Count-1; c1 >= 0; c1--)
                             {
                             Vector2 res = resolutions[c1];
                             if (FOUNDED)
@@ -451,7 +441,7 @@ namespace Epsilon
                 ship.lives += 1;
                 scorefxList.Add(new ScoreFX(ship.position, "Extra Life", Color.Gold));
                 }
-            if (level == 31 && count > (60 * 55))//Credits : end of game
+            if (level == 31 && count > (60 * 55) && !editor)//Credits : end of game
                 {
                 SwitchLevel(0);
                 pause = false;

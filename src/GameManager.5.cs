@@ -5,10 +5,6 @@ using Microsoft.Xna.Framework.Content;
 using Microsoft.Xna.Framework.Audio;
 using Microsoft.Xna.Framework.Input;
 using Microsoft.Xna.Framework.Media;
-using Microsoft.Xna.Framework.GamerServices;
-using Microsoft.Xna.Framework.Storage;
-
-using Collision;
 
 namespace Epsilon
 {
@@ -179,14 +175,14 @@ namespace Epsilon
                 if (Math.Abs(ship.velocity.X) > 0.1f || Math.Abs(ship.velocity.Y) > 0.1f)
                     partList.Add(new particle(new Vector2(ship.position.X + 10 * (float)Math.Cos(MathHelper.ToRadians(ship.angle)), ship.position.Y + 10 * (float)Math.Sin(MathHelper.ToRadians(ship.angle))), Color.Gold, -ship.angle, 5));
 
-                CircleLineCollisionResult cr = new CircleLineCollisionResult();
+                Collision.CircleLineCollisionResult cr = new Collision.CircleLineCollisionResult();
                 for (int i = 0; i < wallsList.Count; i++)
                 {
                     Wall wall = (Wall)wallsList[i];
                     // Walls count if they belong to the current wave or have trigger id 0. The
                     // ship is treated as a circle of radius 20 and is pushed out along the contact
                     // normal by the overlap distance.
-                    if (!wall.hidden && (wall.wave == wave || wall.triger_id == 0) && Collision.Collision.CircleLineCollide(ship.position, 20f, wall.node1, wall.node2, ref cr))
+                    if (!wall.hidden && (wall.wave == wave || wall.triger_id == 0) && Collision.CircleLineCollide(ship.position, 20f, wall.node1, wall.node2, ref cr))
                     {
                         MoveWorld((cr.Normal * cr.Distance).X, (cr.Normal * cr.Distance).Y);
                     }
@@ -203,7 +199,7 @@ namespace Epsilon
                 if (p.wave == wave) p.Update(gameTime);
 
                 // Prizes are treated as circles of radius 16 against the ship's radius.
-                if (p.wave == wave && Collision.Collision.CircleCircleIntersect(ship.position, ship.radius, p.position, 16f))
+                if (p.wave == wave && Collision.CircleCircleIntersect(ship.position, ship.radius, p.position, 16f))
                 {
                     s_prize.Play(SoundVolume * 0.01f, 1f, 0);
                     if (p.prizekind == Prize.prize_kind.DoubleFire)
@@ -313,14 +309,14 @@ namespace Epsilon
         public void UpdateLasers(GameTime gameTime)
         {
             Vector2 intr = new Vector2();
-            CircleLineCollisionResult cr = new CircleLineCollisionResult();
+            Collision.CircleLineCollisionResult cr = new Collision.CircleLineCollisionResult();
             for (int i = 0; i < lasersList.Count; i++)
             {
                 Laser l = (Laser)lasersList[i];
                 l.Update(gameTime);
                 foreach (Wall wall in wallsList)
                 {
-                    if (!wall.hidden && Collision.Collision.LineLineIntersect(l.node1, l.node2, wall.node1, wall.node2, out intr) && wall.color != Color.Yellow)
+                    if (!wall.hidden && Collision.LineLineIntersect(l.node1, l.node2, wall.node1, wall.node2, out intr) && wall.color != Color.Yellow)
                     {
                         // The beam end is clipped to the wall hit point. Walls are tested before
                         // enemies, so the enemy test below only sees the shortened beam, and
@@ -338,7 +334,7 @@ namespace Epsilon
                     // to the current wave.
                     if (!e.hidden && e.wave == wave && e.count > 25)
                     {
-                        if (Collision.Collision.CircleLineCollide(e.position, e.radius, l.node1, l.node2, ref cr))
+                        if (Collision.CircleLineCollide(e.position, e.radius, l.node1, l.node2, ref cr))
                         {
                             e.energy -= 50;
                             // The test is energy below zero, not at zero. With 50 taken per

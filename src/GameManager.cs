@@ -49,7 +49,7 @@ namespace Epsilon
 		Ship ship;
 		Starfield starfield;
 
-		bool editor = false;
+		public bool editor = false;
 
 		bool bloom_enable = true;
 		bool pause = false;
@@ -121,14 +121,6 @@ namespace Epsilon
 		int SoundVolume;
 
 		screen_kind screen;
-
-		enum screen_kind : int
-		{
-			Gameplay = 1,
-			Menu = 2,
-			SelectLevel = 3,
-			Options = 4
-		}
 
 		List<Vector2> resolutions = new List<Vector2>();
 

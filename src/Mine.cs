@@ -57,14 +57,4 @@ namespace Epsilon
                 lineBatch.DrawPolygon(mineOne, Color.RoyalBlue);
         }
     }
-
-    struct CollisionResult
-    {
-        #region Fields
-
-        public float Distance;
-        public Vector2 Normal;
-
-        #endregion
-    }
 }

@@ -61,11 +61,11 @@ namespace Epsilon
 
             temp.Transform(matrix);
 
-            // Power 998 and 999 mark special shots drawn as asteroid shapes; the outer one is
-            // created after the transform and so is drawn untransformed around the origin.
+            // Power 998 and 999 mark special shots drawn as two asteroid shapes around the shot.
             if (power == 999 || power == 998)
             {
                 temp = VectorPolygon.CreateAsteroid(9);
+                temp.Transform(matrix);
                 temp0 = VectorPolygon.CreateAsteroid(6);
                 temp0.Transform(matrix);
 		        lineBatch.DrawPolygon(temp0, Color.Red);
