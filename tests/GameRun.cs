@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using Microsoft.Xna.Framework.Graphics;
 using Xunit;
 
 // The runs change the working directory and standard input and output, so one test at a time.
@@ -90,9 +91,9 @@ namespace Epsilon.Tests
         static readonly int[] record_size = { 21, 14, 11, 9, 13 };
         readonly List<Action<BinaryWriter>>[] sections = { new(), new(), new(), new(), new() };
 
-        public LevelFile AddWall(float x1, float y1, float x2, float y2, int triger_id, int wave)
+        public LevelFile AddWall(float x1, float y1, float x2, float y2, Color color, int triger_id, int wave)
         {
-            sections[0].Add(b => { b.Write(new byte[] { 200, 200, 200 }); b.Write(x1); b.Write(y1); b.Write(x2); b.Write(y2); b.Write((byte)triger_id); b.Write((byte)wave); });
+            sections[0].Add(b => { b.Write(new byte[] { color.R, color.G, color.B }); b.Write(x1); b.Write(y1); b.Write(x2); b.Write(y2); b.Write((byte)triger_id); b.Write((byte)wave); });
             return this;
         }
 
@@ -105,6 +106,12 @@ namespace Epsilon.Tests
         public LevelFile AddTriger(float x, float y, int id, int kind, int wave)
         {
             sections[2].Add(b => { b.Write(x); b.Write(y); b.Write((byte)id); b.Write((byte)kind); b.Write((byte)wave); });
+            return this;
+        }
+
+        public LevelFile AddPrize(float x, float y, Prize.prize_kind kind, int wave)
+        {
+            sections[4].Add(b => { b.Write(new byte[] { 255, 215, 0 }); b.Write(x); b.Write(y); b.Write((byte)kind); b.Write((byte)wave); });
             return this;
         }
 

@@ -1,6 +1,7 @@
 using System.IO;
 using System.Linq;
 using System.Text.RegularExpressions;
+using Microsoft.Xna.Framework.Graphics;
 using Xunit;
 using static Epsilon.Tests.GameRun;
 
@@ -35,6 +36,42 @@ namespace Epsilon.Tests
                 Assert.True(second_kill > 0);
                 Assert.True(FirstFrame(printed, "Hit Space To Continue | Stage Clear") > second_kill);
                 Assert.Contains("Score 30 |", printed);
+            }
+        }
+
+        [Fact]
+        public void PrizesGiveTheirPowerUps()
+        {
+            using (GameRun run = new GameRun())
+            {
+                new LevelFile().AddPrize(430, 300, Prize.prize_kind.DoubleFire, 0).AddPrize(460, 300, Prize.prize_kind.Laser, 0)
+                    .AddPrize(490, 300, Prize.prize_kind.MegaShot, 0).AddEnemy(700, 300, Enemy.enemy_kind.Square, 0, 0)
+                    .Save(run.In("levels/1.blv"));
+
+                // Fly right over the prizes, then fire every weapon at the enemy.
+                string printed = run.Start(easy + "key D down\n" + Wait(20) + "key D up\n" + Mouse(800, 300) + "button left down\n" + Wait(200));
+
+                Assert.Contains("Double Gun Activated | Laser Gun Activated | MegaShot Activated", printed);
+                Assert.Contains("+15", printed);
+            }
+        }
+
+        [Fact]
+        public void WallsStopShotsButYellowWallsLetThemThrough()
+        {
+            using (GameRun run = new GameRun())
+            {
+                // A long wall between the ship and the enemy, and the ship firing at it.
+                string script = easy + Mouse(700, 300) + "button left down\n" + Wait(300);
+                new LevelFile().AddWall(500, -2000, 500, 2600, Color.Green, 0, 0).AddEnemy(650, 300, Enemy.enemy_kind.Square, 0, 0)
+                    .Save(run.In("levels/1.blv"));
+                string blocked = run.Start(script);
+                new LevelFile().AddWall(500, -2000, 500, 2600, Color.Yellow, 0, 0).AddEnemy(650, 300, Enemy.enemy_kind.Square, 0, 0)
+                    .Save(run.In("levels/1.blv"));
+                string through = run.Start(script);
+
+                Assert.DoesNotContain("+15", blocked);
+                Assert.Contains("+15", through);
             }
         }
 
