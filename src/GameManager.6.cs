@@ -201,8 +201,8 @@ namespace Epsilon
 
                 float dist = (ship.position - mn.position).Length();
                 // Mines within 20 units trigger only if enemy is set, so the child mines created
-                // below, with enemy false, never hurt the ship.
-                if ((dist <= 20) && (ship.after_wave_count < 10) && (mn.enemy))
+                // below, with enemy false, never hurt the ship; a destroyed ship is not hit again.
+                if ((dist <= 20) && (ship.after_wave_count < 10) && (mn.enemy) && (ship.dead == false))
                 {
                     // Setting life_time to 0 makes this same iteration detonate the mine in the
                     // block below.

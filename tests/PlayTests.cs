@@ -107,6 +107,22 @@ namespace Epsilon.Tests
         }
 
         [Fact]
+        public void MinesTakeNoLifeFromADestroyedShip()
+        {
+            using (GameRun run = new GameRun())
+            {
+                new LevelFile().AddEnemy(400, 0, Enemy.enemy_kind.Sixer, 0, 29).Save(run.In("levels/1.blv"));
+
+                // Hard: the first Sixers' rams destroy the ship, the later ones fly over it and
+                // lay their mines there.
+                string printed = run.Start(Click(100, 235) + Click(100, 355) + Wait(800));
+
+                Assert.Contains("Ship Destroyed | Score 0 | Energy 0 | Lives 1 | Use WASD keys to move | Mouse for fire | Restart Level | Exit\n", printed);
+                Assert.DoesNotContain("Lives 0", printed);
+            }
+        }
+
+        [Fact]
         public void EscapePausesAndResumesAndSpaceWhilePausedQuits()
         {
             using (GameRun run = new GameRun())
