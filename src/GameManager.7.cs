@@ -24,11 +24,13 @@ namespace Epsilon
         {
           #region Физика игрока и врагов
           enemy.Update(gameTime);
+          // Set once a mine destroys this enemy, so no further mine or ram destroys it again.
+          bool killed = false;
 
           foreach (Mine mine in minesList)
           {
             // Mines whose enemy flag is set belong to enemies and never damage enemies.
-            if (!enemy.hidden && mine.enemy == false && enemy.wave == wave)
+            if (!killed && !enemy.hidden && mine.enemy == false && enemy.wave == wave)
             {
               if (Collision.CircleCircleIntersect(enemy.position, enemy.radius, mine.position, 12))
               {
@@ -88,6 +90,7 @@ namespace Epsilon
                   // not skipped; the enemy object itself stays live for the rest of this pass, so
                   // later steps still read and write it.
                   enemysList.RemoveAt(i--);
+                  killed = true;
                   s_explo.Play(SoundVolume * 0.01f, 0, 0);
                 };
               }
@@ -99,7 +102,7 @@ namespace Epsilon
           count_enemy++;
 
           // While after_wave_count is above zero the ship takes no ram damage.
-          if (!enemy.hidden && ship.after_wave_count <= 0 && ship.dead == false)
+          if (!killed && !enemy.hidden && ship.after_wave_count <= 0 && ship.dead == false)
           {
             if (Collision.CircleCircleIntersect(ship.position, ship.radius, enemy.position, enemy.radius))
             {
@@ -131,8 +134,7 @@ namespace Epsilon
               if (enemy.energy <= 0)
               {
                 cabum(enemy.position, enemy.color, 0, 60);
-                // Removal happens here as well as in the mine loop, so one enemy can run RemoveAt
-                // twice in a frame when both hit.
+                // An enemy already removed by a mine this frame never gets here.
                 enemysList.RemoveAt(i--);
                 s_explo.Play(SoundVolume * 0.01f, 0, 0);
               }
