@@ -54,7 +54,7 @@ namespace Epsilon
             if (count > 25)
                 col = new Color(this.color.R, this.color.G, this.color.B);
             else
-                col = new Color((Single)this.color.R, (Single)this.color.G, (Single)this.color.B, count * 0.04f);
+                col = new Color(this.color.R / 255f, this.color.G / 255f, this.color.B / 255f, count * 0.04f);
             // The outer ring uses radius 16 and 5 points, so every kind shares the same pentagon
             // outline.
             VectorPolygon circle = VectorPolygon.CreateCircle(position, 16, 5);

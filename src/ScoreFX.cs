@@ -32,7 +32,7 @@ namespace Epsilon
             position.Y -= 2 * speed;
             speed *= 0.95f;
 	        // Alpha falls by 0.01 per frame and reaches zero at count 99.
-	        color = new Microsoft.Xna.Framework.Graphics.Color(basecolor.R, basecolor.G, basecolor.B, (99 - count) * 0.01f);
+	        color = new Microsoft.Xna.Framework.Graphics.Color(basecolor.R / 255f, basecolor.G / 255f, basecolor.B / 255f, (99 - count) * 0.01f);
         }
 
         public virtual void Draw(GameTime gameTime, SpriteBatch spriteBatch, SpriteFont font, Vector2 scale)

@@ -111,8 +111,8 @@ namespace Epsilon
             {
                 // Alpha is after_wave_count / max, so the shield fades out, and cos adds a ±1
                 // pixel pulse to the radius.
-                lineBatch.DrawPolygon(VectorPolygon.CreateCircle(this.position, 20f + (Single)Math.Cos((Double)((Single)this.after_wave_count * 0.1f)), 16), new Color((Single)Color.Gold.R, (Single)Color.Gold.G, (Single)Color.Gold.B, 1.0f - (Single)(this.max_after_wave_count - this.after_wave_count) / (Single)this.max_after_wave_count));
-                lineBatch.DrawPolygon(VectorPolygon.CreateCircle(this.position, 22f + (Single)Math.Cos((Double)((Single)this.after_wave_count * 0.1f)), 16), new Color((Single)Color.Gold.R, (Single)Color.Gold.G, (Single)Color.Gold.B, 1.0f - (Single)(this.max_after_wave_count - this.after_wave_count) / (Single)this.max_after_wave_count));
+                lineBatch.DrawPolygon(VectorPolygon.CreateCircle(this.position, 20f + (Single)Math.Cos((Double)((Single)this.after_wave_count * 0.1f)), 16), new Color(Color.Gold.R / 255f, Color.Gold.G / 255f, Color.Gold.B / 255f, 1.0f - (Single)(this.max_after_wave_count - this.after_wave_count) / (Single)this.max_after_wave_count));
+                lineBatch.DrawPolygon(VectorPolygon.CreateCircle(this.position, 22f + (Single)Math.Cos((Double)((Single)this.after_wave_count * 0.1f)), 16), new Color(Color.Gold.R / 255f, Color.Gold.G / 255f, Color.Gold.B / 255f, 1.0f - (Single)(this.max_after_wave_count - this.after_wave_count) / (Single)this.max_after_wave_count));
 
             }
             VectorPolygon vectorPolygon = VectorPolygon.CreateShipPart1(2f, 2.4f);

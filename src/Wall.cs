@@ -74,13 +74,13 @@ namespace Epsilon
             if (this.hidden == false && this.show_count>99)
             {
                 lineBatch.DrawLine(node1, node2, color);
-                lineBatch.DrawLine(new Vector2(node1.X + 4f, node1.Y + 4f), new Vector2(node2.X + 4f, node2.Y + 4f), new Color((Single)color.R, (Single)color.G, (Single)color.B, 0.2f));
-                lineBatch.DrawLine(new Vector2(node1.X - 4f, node1.Y - 4f), new Vector2(node2.X - 4f, node2.Y - 4f), new Color((Single)color.R, (Single)color.G, (Single)color.B, 0.2f));
+                lineBatch.DrawLine(new Vector2(node1.X + 4f, node1.Y + 4f), new Vector2(node2.X + 4f, node2.Y + 4f), new Color(color.R / 255f, color.G / 255f, color.B / 255f, 0.2f));
+                lineBatch.DrawLine(new Vector2(node1.X - 4f, node1.Y - 4f), new Vector2(node2.X - 4f, node2.Y - 4f), new Color(color.R / 255f, color.G / 255f, color.B / 255f, 0.2f));
             }
             if (this.hidden == true && this.hide_count > 0)
-                lineBatch.DrawLine(node1, node2, new Color((Single)color.R, (Single)color.G, (Single)color.B, (100 - this.hide_count) * 0.01f));
+                lineBatch.DrawLine(node1, node2, new Color(color.R / 255f, color.G / 255f, color.B / 255f, (100 - this.hide_count) * 0.01f));
             if (this.hidden == false && this.show_count < 100)
-                lineBatch.DrawLine(node1, node2, new Color((Single)color.R, (Single)color.G, (Single)color.B, this.show_count * 0.01f));
+                lineBatch.DrawLine(node1, node2, new Color(color.R / 255f, color.G / 255f, color.B / 255f, this.show_count * 0.01f));
 
         }
     }
