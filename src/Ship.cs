@@ -138,8 +138,8 @@ namespace Epsilon
             lineBatch.DrawLine(new Vector2(40f, 570f), new Vector2((Single)(40 + 10 * this.max_fire_delay - 10 * this.fire_delay), 570f), Color.Red);
             
             // мины
-            lineBatch.DrawLine(new Vector2(40f, 580f), new Vector2((Single)(40 + 2 * this.max_mine_delay - 2 * this.mine_delay), 580f), Color.Lime);
-            lineBatch.DrawLine(new Vector2(40f, 581f), new Vector2((Single)(40 + 2 * this.max_mine_delay - 2 * this.mine_delay), 581f), Color.Lime);
+            lineBatch.DrawLine(new Vector2(40f, 558f), new Vector2((Single)(40 + 2 * this.max_mine_delay - 2 * this.mine_delay), 558f), Color.Lime);
+            lineBatch.DrawLine(new Vector2(40f, 559f), new Vector2((Single)(40 + 2 * this.max_mine_delay - 2 * this.mine_delay), 559f), Color.Lime);
         }
     }
 }
