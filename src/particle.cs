@@ -42,7 +42,7 @@ namespace Epsilon
         public virtual void Draw(GameTime gameTime, LineBatch lineBatch)
         {
             VectorPolygon vectorPolygon = VectorPolygon.CreateLazer(2f, 1f);
-            Matrix rotation = Matrix.CreateRotationZ(MathHelper.ToRadians(-90f + this.angle));
+            Matrix rotation = Matrix.CreateRotationZ(MathHelper.ToRadians(-90f - this.angle));
             Matrix rotationMatrix = rotation * Matrix.CreateTranslation(this.position.X, this.position.Y, 0f);
             vectorPolygon.Transform(rotationMatrix);
             lineBatch.DrawPolygon(vectorPolygon, this.color);
