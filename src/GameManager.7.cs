@@ -215,9 +215,9 @@ namespace Epsilon
               if (rchange)
               {
                 wp.see = true;
-                // dist_to_hero is the enemy-to-ship distance, the same for every waypoint this
-                // frame, so in practice the choice goes by the lowest ves among visible waypoints.
-                wp.dist_to_hero = (ship.position - enemy.position).Length();
+                // dist_to_hero is the waypoint-to-ship distance; a waypoint is taken only with a
+                // lower ves and no farther from the ship than the one chosen so far.
+                wp.dist_to_hero = (ship.position - wp.position).Length();
 
                 // Strict less-than on ves means the first visible waypoint wins a tie.
                 if (wp.ves < m_angle && wp.dist_to_hero <= min_dist)
