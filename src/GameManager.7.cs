@@ -302,11 +302,10 @@ namespace Epsilon
             if (enemy.fire_count > enemy.fire_delay && enemy.fire_delay != 0 && enemy.boss_seq == 1)
             {
               enemy.fire_count = 0;
-              // 12 shots spaced 60° apart cover 720°, so each of the 6 directions gets two
-              // overlapping shots.
+              // 12 shots spaced 30° apart cover the full circle.
               for (int j = 0; j < 12; j++)
               {
-                shotsList.Add(new Shot(new Vector2(enemy.position.X, enemy.position.Y), enemy.draw_angle + 180 + j * 60, 10, true, enemy.color, 15, false));
+                shotsList.Add(new Shot(new Vector2(enemy.position.X, enemy.position.Y), enemy.draw_angle + 180 + j * 30, 10, true, enemy.color, 15, false));
               }
             };
           };
