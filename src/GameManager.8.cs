@@ -29,7 +29,7 @@ namespace Epsilon
         	wallsList.Clear();
 		
 			try {
-				BinaryReader b = new BinaryReader( File.Open(path, FileMode.Open) );
+				using BinaryReader b = new BinaryReader( File.Open(path, FileMode.Open) );
 				float w_num = b.ReadSingle();	
 				for(int i=0; i< w_num; i++) {
 					try {
@@ -124,6 +124,9 @@ namespace Epsilon
 			catch( FileNotFoundException ) {
 				//Output file not found
 			}
+			catch( EndOfStreamException ) {
+				// A file cut short keeps the records read before its end.
+			}
 		}
 
 		// saves the game config to file <settings.cfg>
@@ -148,7 +151,7 @@ namespace Epsilon
 		public void LoadCfg() {
 			try {
 							
-				BinaryReader b = new BinaryReader( File.Open("settings.cfg", FileMode.Open) );
+				using BinaryReader b = new BinaryReader( File.Open("settings.cfg", FileMode.Open) );
 				
 				// Fields must be read in exactly the order SaveCfg writes them. Width and height
 				// are stored as floats.
@@ -163,7 +166,7 @@ namespace Epsilon
 				gfx_quality = b.ReadByte();
 				b.Close();
 			}
-			catch(FileNotFoundException) {
+			catch(Exception e) when (e is FileNotFoundException || e is EndOfStreamException) {
 				// seas konfigo failo , naudojam default reikmes
 				
 				mGraphics.PreferredBackBufferWidth = 800;
