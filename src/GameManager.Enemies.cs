@@ -467,7 +467,6 @@ namespace Epsilon
             {
               if (Collision.CircleCircleIntersect(enemy_.position, enemy_.radius, enemy.position, enemy.radius))
               {
-                float distance = (enemy_.position - enemy.position).Length();
                 Vector2 v3 = enemy_.position - enemy.position;
 
                 float d4 = v3.LengthSquared();

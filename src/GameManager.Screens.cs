@@ -45,7 +45,7 @@ namespace Epsilon
                 esc_pr = true;
             if (Keyboard.GetState().IsKeyUp(Keys.Escape) && esc_pr == true)
                 {
-                bool see = s_prize.Play((float)SoundVolume*0.01f, 1.0f, 0);
+                s_prize.Play((float)SoundVolume*0.01f, 1.0f, 0);
 
                 butList.Clear();
                 SaveCfg();
@@ -63,9 +63,6 @@ namespace Epsilon
                     }
                 }
 
-            IsNeedUpdate = false;
-            MBPressed = false;
-
             if (Mouse.GetState().LeftButton == ButtonState.Pressed && LBPressed == false)
                 LBPressed = true;
             if (Mouse.GetState().LeftButton == ButtonState.Released && LBPressed == true)
@@ -82,7 +79,7 @@ namespace Epsilon
                     B.collided = true;
                 if (IsNeedUpdate && B.collided && B.text == "Main Menu")
                     {
-                    bool see = s_prize.Play((float)SoundVolume*0.01f, 1.0f, 0);
+                    s_prize.Play((float)SoundVolume*0.01f, 1.0f, 0);
 
                     butList.Clear();
 
@@ -101,7 +98,7 @@ namespace Epsilon
                     }
                 if (IsNeedUpdate && B.collided && B.text == "+")
                     {
-                    bool see = s_prize.Play((float)SoundVolume*0.01f, 1.0f, 0);
+                    s_prize.Play((float)SoundVolume*0.01f, 1.0f, 0);
 
                     if (B.tag == 2 && MusicVolume <= 90)
                         {
@@ -159,7 +156,7 @@ namespace Epsilon
 
                 if (IsNeedUpdate && B.collided && B.text == "-")
                     {
-                    bool see = s_prize.Play((float)SoundVolume*0.01f, 1.0f, 0);
+                    s_prize.Play((float)SoundVolume*0.01f, 1.0f, 0);
 
                     if (B.tag == 2 && MusicVolume >= 10)
                         {
@@ -249,7 +246,7 @@ namespace Epsilon
                 esc_pr = true;
             if (Keyboard.GetState().IsKeyUp(Keys.Escape) && esc_pr == true)
                 {
-                bool see = s_prize.Play((float)SoundVolume*0.01f, 1.0f, 0);
+                s_prize.Play((float)SoundVolume*0.01f, 1.0f, 0);
 
                 butList.Clear();
                 screen = screen_kind.Menu;
@@ -264,9 +261,6 @@ namespace Epsilon
                     playing_track = "menu";
                     }
                 }
-
-            IsNeedUpdate = false;
-            MBPressed = false;
 
             if (Mouse.GetState().LeftButton == ButtonState.Pressed && LBPressed == false)
                 LBPressed = true;
@@ -284,7 +278,7 @@ namespace Epsilon
                     B.collided = true;
                 if (IsNeedUpdate && B.collided && B.text == "Main Menu")
                     {
-                    bool see = s_prize.Play((float)SoundVolume*0.01f, 1.0f, 0);
+                    s_prize.Play((float)SoundVolume*0.01f, 1.0f, 0);
 
                     butList.Clear();
                     screen = screen_kind.Menu;
@@ -300,7 +294,7 @@ namespace Epsilon
                     }
                 if (IsNeedUpdate && B.collided && B.text != "Main Menu")
                     {
-                    bool see = s_prize.Play((float)SoundVolume*0.01f, 1.0f, 0);
+                    s_prize.Play((float)SoundVolume*0.01f, 1.0f, 0);
 
                     level = 1;
                     SwitchLevel(1);
@@ -379,9 +373,6 @@ namespace Epsilon
                 esc_pr = false;
                 }
 
-            IsNeedUpdate = false;
-            MBPressed = false;
-
             if (Mouse.GetState().LeftButton == ButtonState.Pressed && LBPressed == false)
                 LBPressed = true;
             if (Mouse.GetState().LeftButton == ButtonState.Released && LBPressed == true)
@@ -398,14 +389,14 @@ namespace Epsilon
                     B.collided = true;
                 if (IsNeedUpdate && B.collided && B.text == "Exit")
                     {
-                    bool see = s_prize.Play((float)SoundVolume*0.01f, 1.0f, 0);
+                    s_prize.Play((float)SoundVolume*0.01f, 1.0f, 0);
 
                     SaveCfg();
                     Game.Exit();
                     }
                 if (IsNeedUpdate && B.collided && B.text == "Start Game")
                     {
-                    bool see = s_prize.Play((float)SoundVolume * 0.01f, 1.0f, 0);
+                    s_prize.Play((float)SoundVolume * 0.01f, 1.0f, 0);
 
                     butList.Clear();
                     CreateSelectLevel();
@@ -413,7 +404,7 @@ namespace Epsilon
                     }
                 if (IsNeedUpdate && B.collided && B.text == "Options")
                     {
-                    bool see = s_prize.Play((float)SoundVolume * 0.01f, 1.0f, 0);
+                    s_prize.Play((float)SoundVolume * 0.01f, 1.0f, 0);
 
                     butList.Clear();
                     CreateOptions();
@@ -517,8 +508,6 @@ namespace Epsilon
                 if (pause || ship.dead)
                     {
                     bool IsNeedUpdate = false, MBPressed = false;
-                    IsNeedUpdate = false;
-                    MBPressed = false;
 
                     if (Mouse.GetState().LeftButton == ButtonState.Pressed && LBPressed == false)
                         LBPressed = true;
@@ -537,14 +526,14 @@ namespace Epsilon
                             B.collided = true;
                         if (IsNeedUpdate && B.collided && B.text == "Resume Game")
                             {
-                            bool see = s_prize.Play((float)SoundVolume*0.01f, 1.0f, 0);
+                            s_prize.Play((float)SoundVolume*0.01f, 1.0f, 0);
 
                             MBPressed = true;
                             pause = false;
                             }
                         if (IsNeedUpdate && B.collided && B.text == "Exit")
                             {
-                            bool see = s_prize.Play((float)SoundVolume*0.01f, 1.0f, 0);
+                            s_prize.Play((float)SoundVolume*0.01f, 1.0f, 0);
 
                             SwitchLevel(0);
                             pause = false;
@@ -555,14 +544,14 @@ namespace Epsilon
                             }
                         if (IsNeedUpdate && B.collided && B.text == "Restart Level")
                             {
-                            bool see = s_prize.Play((float)SoundVolume*0.01f, 1.0f, 0);
+                            s_prize.Play((float)SoundVolume*0.01f, 1.0f, 0);
                             SwitchLevel(level);
                             MBPressed = true;
                             pause = false;
                             }
                         if (IsNeedUpdate && B.collided && B.text == "+")
                             {
-                            bool see = s_prize.Play((float)SoundVolume*0.01f, 1.0f, 0);
+                            s_prize.Play((float)SoundVolume*0.01f, 1.0f, 0);
                             if (B.tag == 2 && MusicVolume <= 90)
                                 {
                                 MusicVolume += 10;
@@ -575,7 +564,7 @@ namespace Epsilon
                             }
                         if (IsNeedUpdate && B.collided && B.text == "-")
                             {
-                            bool see = s_prize.Play((float)SoundVolume*0.01f, 1.0f, 0);
+                            s_prize.Play((float)SoundVolume*0.01f, 1.0f, 0);
                             if (B.tag == 2 && MusicVolume >= 10)
                                 {
                                 MusicVolume -= 10;

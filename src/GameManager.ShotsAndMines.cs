@@ -13,7 +13,7 @@ namespace Epsilon
     {
         public void UpdateShots(GameTime gameTime)
         {
-            Vector2 v, r; // _temp result
+            Vector2 v;
             Color linecolor = Color.LightGray;
             // update shoot
             for (int i = 0; i < shotsList.Count; i++)
@@ -78,7 +78,6 @@ namespace Epsilon
                             }
                         }
                     }
-                r = new Vector2(0, 0);
 
                 Collision.CircleLineCollisionResult data = new Collision.CircleLineCollisionResult();
                 // add shot collisitons with enemys

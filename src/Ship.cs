@@ -116,15 +116,10 @@ namespace Epsilon
 
             }
             VectorPolygon vectorPolygon = VectorPolygon.CreateShipPart1(2f, 2.4f);
-            VectorPolygon vectorPolygon2 = VectorPolygon.CreateShipPart1(2.25f, 2.65f);
             VectorPolygon vectorPolygon3 = VectorPolygon.CreateShipPart4(1.6f, 2f);
-            // These shield polygons and vectorPolygon2 are built but never drawn.
-            VectorPolygon vectorPolygon4 = VectorPolygon.CreateShield(30f, 22f);
-            VectorPolygon vectorPolygon5 = VectorPolygon.CreateShield(30f, 26f);
             Matrix rotation = Matrix.CreateRotationZ(MathHelper.ToRadians(-90f + this.angle));
             Matrix rotationMatrix = rotation * Matrix.CreateTranslation(this.position.X, this.position.Y, 0f);
             vectorPolygon.Transform(rotationMatrix);
-            vectorPolygon2.Transform(rotationMatrix);
             vectorPolygon3.Transform(rotationMatrix);
             lineBatch.DrawPolygon(vectorPolygon, Color.Lime);
             lineBatch.DrawPolygon(vectorPolygon3, Color.Red);

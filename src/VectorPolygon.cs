@@ -91,17 +91,5 @@ namespace Epsilon
             return new VectorPolygon(new Vector2[] { new Vector2(0, 4 * y_scale), new Vector2(3 * x_scale, 9 * y_scale),
                 new Vector2(-3 * x_scale, 9 * y_scale) });
         }
-
-        // An arc in front of the ship (on -Y), spread degrees to each side, at radius.
-        public static VectorPolygon CreateShield(float spread, float radius)
-        {
-            Vector2[] p = new Vector2[7];
-            for (int i = 0; i < p.Length; i++)
-            {
-                float angle = MathHelper.ToRadians(-90 - spread + i * spread / 3);
-                p[i] = new Vector2(radius * (float)Math.Cos(angle), radius * (float)Math.Sin(angle));
-            }
-            return new VectorPolygon(p);
-        }
     }
 }
