@@ -13,7 +13,7 @@ namespace Epsilon
         public Vector2 position;
 		public Vector2 velocity = Vector2.Zero;
         public Vector2 old_position;
-		public Microsoft.Xna.Framework.Graphics.Color color;
+		public Color color;
 		public int pathfind_count;
 		public int stop_count;
 		public int triger_id;
@@ -46,7 +46,7 @@ namespace Epsilon
         /// max_energy 0; kinds with no branch (such as Null) also leave polygone null, which Draw
         /// would dereference.
         /// </summary>
-        public Enemy(Vector2 position, enemy_kind kind, Microsoft.Xna.Framework.Graphics.Color color, int wave, int triger_id)
+        public Enemy(Vector2 position, enemy_kind kind, Color color, int wave, int triger_id)
         {
             this.position = position;
             this.kind = kind;
@@ -306,7 +306,7 @@ namespace Epsilon
 	            // Grows from 0 to full size over 40 frames: scale is 0.025 per frame, e.g. 0.5 at
 	            // count 20.
 	            if (count < 40)
-					scale = 0.025f * (float)count;
+					scale = 0.025f * count;
 
 	            // Ring alpha rises 0.01 per frame, reaching 0.39 at count 39 when the rings stop
 	            // drawing.

@@ -84,9 +84,9 @@ namespace Epsilon
             {
                 // The mouse is in window pixels, while the line batch draws in the 800x600 field,
                 // so it is divided by the scale. With k_width 1.6, mouse X 640 maps to 400.
-                lineBatch.DrawPolygon(VectorPolygon.CreateCircle(new Vector2((float)Mouse.GetState().X / k_width, (float)Mouse.GetState().Y / k_height), 8, 6), Color.Red, true);
-                lineBatch.DrawPolygon(VectorPolygon.CreateCircle(new Vector2((float)Mouse.GetState().X / k_width, (float)Mouse.GetState().Y / k_height), 7, 6), Color.Red, true);
-                lineBatch.DrawPolygon(VectorPolygon.CreateCircle(new Vector2((float)Mouse.GetState().X / k_width, (float)Mouse.GetState().Y / k_height), 9, 6), Color.Firebrick, true);
+                lineBatch.DrawPolygon(VectorPolygon.CreateCircle(new Vector2(Mouse.GetState().X / k_width, Mouse.GetState().Y / k_height), 8, 6), Color.Red, true);
+                lineBatch.DrawPolygon(VectorPolygon.CreateCircle(new Vector2(Mouse.GetState().X / k_width, Mouse.GetState().Y / k_height), 7, 6), Color.Red, true);
+                lineBatch.DrawPolygon(VectorPolygon.CreateCircle(new Vector2(Mouse.GetState().X / k_width, Mouse.GetState().Y / k_height), 9, 6), Color.Firebrick, true);
             }
             lineBatch.End();
 
@@ -186,8 +186,8 @@ namespace Epsilon
                bumEffect.Parameters["mag"].SetValue(4.0f - (float)bum.alphaFrame * 4.0f);
                // The centre is passed in the 0..1 range of the 800x600 field. A burst at (400,300)
                // gives (0.5, 0.5).
-               bumEffect.Parameters["xcenter"].SetValue((float)bum.position.X / 800f);
-               bumEffect.Parameters["ycenter"].SetValue((float)bum.position.Y / 600f);
+               bumEffect.Parameters["xcenter"].SetValue(bum.position.X / 800f);
+               bumEffect.Parameters["ycenter"].SetValue(bum.position.Y / 600f);
                bumEffect.Begin();
                // SaveState restores device state after the batch, so the shader setup does not
                // leak into later draws.
@@ -245,8 +245,8 @@ namespace Epsilon
                //Draw Cursor
                lineBatch.Begin();
     		       // The cursor is drawn after the buttons so it stays on top of them.
-    		       lineBatch.DrawPolygon(VectorPolygon.CreateCircle(new Vector2((float)Mouse.GetState().X / k_width, (float)Mouse.GetState().Y / k_height), 8, 6), Color.Gold, true);
-			         lineBatch.DrawPolygon(VectorPolygon.CreateCircle(new Vector2((float)Mouse.GetState().X / k_width, (float)Mouse.GetState().Y / k_height), 7, 6), Color.Gold, true);
+    		       lineBatch.DrawPolygon(VectorPolygon.CreateCircle(new Vector2(Mouse.GetState().X / k_width, Mouse.GetState().Y / k_height), 8, 6), Color.Gold, true);
+			         lineBatch.DrawPolygon(VectorPolygon.CreateCircle(new Vector2(Mouse.GetState().X / k_width, Mouse.GetState().Y / k_height), 7, 6), Color.Gold, true);
                lineBatch.End();
 
                }

@@ -159,9 +159,9 @@ namespace Epsilon
 				mGraphics.PreferredBackBufferHeight = (int)b.ReadSingle();
 				
 				mGraphics.IsFullScreen = b.ReadBoolean();
-				MusicVolume = (int)b.ReadByte();
-				SoundVolume = (int)b.ReadByte();
-				finished_levels = (int)b.ReadByte();
+				MusicVolume = b.ReadByte();
+				SoundVolume = b.ReadByte();
+				finished_levels = b.ReadByte();
 				tv_shader = b.ReadBoolean();
 				gfx_quality = b.ReadByte();
 				b.Close();
@@ -183,7 +183,7 @@ namespace Epsilon
 			
 			// Volume is kept as 0 to 100 and scaled to the player's 0 to 1 range. For example, 50
 			// becomes 0.5.
-			MediaPlayer.Volume = (float)MusicVolume*0.01f;
+			MediaPlayer.Volume = MusicVolume * 0.01f;
 			
 			mGraphics.ApplyChanges();
 			
@@ -241,8 +241,8 @@ namespace Epsilon
   			foreach(Wall w in wallsList) {
   				b.Write(w.color.R); b.Write(w.color.G); b.Write(w.color.B);
 
-  				b.Write((float)w.node1.X); b.Write((float)w.node1.Y);
-  				b.Write((float)w.node2.X); b.Write((float)w.node2.Y);
+  				b.Write(w.node1.X); b.Write(w.node1.Y);
+  				b.Write(w.node2.X); b.Write(w.node2.Y);
   				b.Write((byte)w.triger_id);
   				b.Write((byte)w.wave);
 
@@ -252,7 +252,7 @@ namespace Epsilon
   			foreach(Enemy e in enemysList) {
   				b.Write(e.color.R); b.Write(e.color.G); b.Write(e.color.B);
 
-  				b.Write((float)e.position.X); b.Write((float)e.position.Y);
+  				b.Write(e.position.X); b.Write(e.position.Y);
 
   				b.Write((byte)e.kind);
   				
@@ -263,7 +263,7 @@ namespace Epsilon
             b.Write((float)trigersList.Count);
             foreach (Triger t in trigersList)
             {
-                b.Write((float)t.position.X); b.Write((float)t.position.Y);
+                b.Write(t.position.X); b.Write(t.position.Y);
                 b.Write((byte)t.id);
   				b.Write((byte)t.kind);
   				b.Write((byte)t.wave);
@@ -272,7 +272,7 @@ namespace Epsilon
 
             b.Write((float)wpList.Count);
             foreach(Waypoint wp in wpList) {
-            	b.Write((float)wp.position.X); b.Write((float)wp.position.Y);
+            	b.Write(wp.position.X); b.Write(wp.position.Y);
             	b.Write((byte)wp.wave);
             }
             
@@ -283,7 +283,7 @@ namespace Epsilon
                 b.Write(p.color.G);
                 b.Write(p.color.B);
 
-                b.Write((float)p.position.X); b.Write((float)p.position.Y);
+                b.Write(p.position.X); b.Write(p.position.Y);
 
                 b.Write((byte)p.prizekind);				// prize kind
   				b.Write((byte)p.wave);			// prize wave

@@ -74,8 +74,8 @@ namespace Epsilon
                 // Atan2 of ship minus cursor gives an angle pointing away from the cursor. The
                 // fire, laser and spawn offsets below subtract cos and sin, so shots go toward the
                 // cursor.
-                float aimX = (float)(ship.position.X - state.X / k_width);
-                float aimY = (float)(ship.position.Y - state.Y / k_height);
+                float aimX = ship.position.X - state.X / k_width;
+                float aimY = ship.position.Y - state.Y / k_height;
                 // ship.angle is kept in degrees and converted back to radians wherever it is used.
                 ship.angle = MathHelper.ToDegrees((float)Math.Atan2(aimY, aimX));
 
@@ -178,7 +178,7 @@ namespace Epsilon
                 Collision.CircleLineCollisionResult cr = new Collision.CircleLineCollisionResult();
                 for (int i = 0; i < wallsList.Count; i++)
                 {
-                    Wall wall = (Wall)wallsList[i];
+                    Wall wall = wallsList[i];
                     // Walls count if they belong to the current wave or have trigger id 0. The
                     // ship is treated as a circle of radius 20 and is pushed out along the contact
                     // normal by the overlap distance.
@@ -194,7 +194,7 @@ namespace Epsilon
             Prize.prize_kind lastKind = Prize.prize_kind.Null;
             for (int i = 0; i < prizesList.Count; i++)
             {
-                Prize p = (Prize)prizesList[i];
+                Prize p = prizesList[i];
                 // Only prizes in the current wave update or can be collected.
                 if (p.wave == wave) p.Update(gameTime);
 
@@ -312,7 +312,7 @@ namespace Epsilon
             Collision.CircleLineCollisionResult cr = new Collision.CircleLineCollisionResult();
             for (int i = 0; i < lasersList.Count; i++)
             {
-                Laser l = (Laser)lasersList[i];
+                Laser l = lasersList[i];
                 l.Update(gameTime);
                 foreach (Wall wall in wallsList)
                 {
@@ -329,7 +329,7 @@ namespace Epsilon
                 }
                 for (int index = 0; index < enemysList.Count; index++)
                 {
-                    Enemy e = (Enemy)enemysList[index];
+                    Enemy e = enemysList[index];
                     // Enemies only take laser damage once their count is above 25 and they belong
                     // to the current wave.
                     if (!e.hidden && e.wave == wave && e.count > 25)

@@ -24,7 +24,7 @@ namespace Epsilon
 
             menu_count++;
 
-            MoveWorld((float)-0.2 * (float)Math.Cos(menu_count * 0.05f), (float)0.4 * (float)Math.Sin(menu_count * 0.05f));
+            MoveWorld(-0.2f * (float)Math.Cos(menu_count * 0.05f), 0.4f * (float)Math.Sin(menu_count * 0.05f));
             UpdateEnemys(gameTime);
             UpdateEnemysEmmiters(gameTime);
             UpdateShots(gameTime);
@@ -45,7 +45,7 @@ namespace Epsilon
                 esc_pr = true;
             if (Keyboard.GetState().IsKeyUp(Keys.Escape) && esc_pr == true)
                 {
-                s_prize.Play((float)SoundVolume*0.01f, 1.0f, 0);
+                s_prize.Play(SoundVolume * 0.01f, 1.0f, 0);
 
                 butList.Clear();
                 SaveCfg();
@@ -57,7 +57,7 @@ namespace Epsilon
                 if (playing_track!="menu")
                     {
                     MediaPlayer.Play(menu_music);
-                    MediaPlayer.Volume = (float)MusicVolume * 0.01f;
+                    MediaPlayer.Volume = MusicVolume * 0.01f;
                     MediaPlayer.IsRepeating =true;
                     playing_track = "menu";
                     }
@@ -79,7 +79,7 @@ namespace Epsilon
                     B.collided = true;
                 if (IsNeedUpdate && B.collided && B.text == "Main Menu")
                     {
-                    s_prize.Play((float)SoundVolume*0.01f, 1.0f, 0);
+                    s_prize.Play(SoundVolume * 0.01f, 1.0f, 0);
 
                     butList.Clear();
 
@@ -91,20 +91,20 @@ namespace Epsilon
                     if (playing_track!="menu")
                         {
                         MediaPlayer.Play(menu_music);
-                        MediaPlayer.Volume = (float)MusicVolume * 0.01f;
+                        MediaPlayer.Volume = MusicVolume * 0.01f;
                         MediaPlayer.IsRepeating =true;
                         playing_track = "menu";
                         }
                     }
                 if (IsNeedUpdate && B.collided && B.text == "+")
                     {
-                    s_prize.Play((float)SoundVolume*0.01f, 1.0f, 0);
+                    s_prize.Play(SoundVolume * 0.01f, 1.0f, 0);
 
                     if (B.tag == 2 && MusicVolume <= 90)
                         {
                         MusicVolume += 10;
 
-                        MediaPlayer.Volume = (float)MusicVolume * 0.01f;
+                        MediaPlayer.Volume = MusicVolume * 0.01f;
                         }
                     if (B.tag == 3 && SoundVolume <= 90)
                         {
@@ -129,7 +129,7 @@ namespace Epsilon
                             {
                             if (FOUNDED)
                                 {
-                                mGraphics.PreferredBackBufferWidth = (int)res.X; ;
+                                mGraphics.PreferredBackBufferWidth = (int)res.X;
                                 mGraphics.PreferredBackBufferHeight = (int)res.Y;
                                 mGraphics.ApplyChanges();
                                 break;
@@ -149,20 +149,20 @@ namespace Epsilon
                         colorBuffer = new ResolveTexture2D(GraphicsDevice, pp.BackBufferWidth, pp.BackBufferHeight, 1, pp.BackBufferFormat);
                         
 
-                        k_width = (float)(width / 800.0f);
-                        k_height = (float)(height / 600.0f);
+                        k_width = width / 800.0f;
+                        k_height = height / 600.0f;
                         }
                     }
 
                 if (IsNeedUpdate && B.collided && B.text == "-")
                     {
-                    s_prize.Play((float)SoundVolume*0.01f, 1.0f, 0);
+                    s_prize.Play(SoundVolume * 0.01f, 1.0f, 0);
 
                     if (B.tag == 2 && MusicVolume >= 10)
                         {
                         MusicVolume -= 10;
 
-                        MediaPlayer.Volume = (float)MusicVolume * 0.01f;
+                        MediaPlayer.Volume = MusicVolume * 0.01f;
                         }
                     if (B.tag == 3 && SoundVolume >= 10)
                         {
@@ -176,7 +176,7 @@ namespace Epsilon
                             Vector2 res = resolutions[c1];
                             if (FOUNDED)
                                 {
-                                mGraphics.PreferredBackBufferWidth = (int)res.X; ;
+                                mGraphics.PreferredBackBufferWidth = (int)res.X;
                                 mGraphics.PreferredBackBufferHeight = (int)res.Y;
                                 mGraphics.ApplyChanges();
                                 break;
@@ -195,8 +195,8 @@ namespace Epsilon
                         rTrg = new RenderTarget2D(GraphicsDevice, width, height, 1, format);
                         colorBuffer = new ResolveTexture2D(GraphicsDevice, pp.BackBufferWidth, pp.BackBufferHeight, 1, pp.BackBufferFormat);
 
-                        k_width = (float)(width / 800.0f);
-                        k_height = (float)(height / 600.0f);
+                        k_width = width / 800.0f;
+                        k_height = height / 600.0f;
                         }
                     if (B.tag == 4)//Fullscreen
                         {
@@ -225,7 +225,7 @@ namespace Epsilon
 
             menu_count++;
 
-            MoveWorld((float)-0.2 * (float)Math.Cos(menu_count * 0.05f), (float)0.4 * (float)Math.Sin(menu_count * 0.05f));
+            MoveWorld(-0.2f * (float)Math.Cos(menu_count * 0.05f), 0.4f * (float)Math.Sin(menu_count * 0.05f));
             UpdateEnemys(gameTime);
             UpdateEnemysEmmiters(gameTime);
             UpdateShots(gameTime);
@@ -246,7 +246,7 @@ namespace Epsilon
                 esc_pr = true;
             if (Keyboard.GetState().IsKeyUp(Keys.Escape) && esc_pr == true)
                 {
-                s_prize.Play((float)SoundVolume*0.01f, 1.0f, 0);
+                s_prize.Play(SoundVolume * 0.01f, 1.0f, 0);
 
                 butList.Clear();
                 screen = screen_kind.Menu;
@@ -256,7 +256,7 @@ namespace Epsilon
                 if (playing_track!="menu")
                     {
                     MediaPlayer.Play(menu_music);
-                    MediaPlayer.Volume = (float)MusicVolume * 0.01f;
+                    MediaPlayer.Volume = MusicVolume * 0.01f;
                     MediaPlayer.IsRepeating =true;
                     playing_track = "menu";
                     }
@@ -278,7 +278,7 @@ namespace Epsilon
                     B.collided = true;
                 if (IsNeedUpdate && B.collided && B.text == "Main Menu")
                     {
-                    s_prize.Play((float)SoundVolume*0.01f, 1.0f, 0);
+                    s_prize.Play(SoundVolume * 0.01f, 1.0f, 0);
 
                     butList.Clear();
                     screen = screen_kind.Menu;
@@ -287,14 +287,14 @@ namespace Epsilon
                     if (playing_track!="menu")
                         {
                         MediaPlayer.Play(menu_music);
-                        MediaPlayer.Volume = (float)MusicVolume * 0.01f;
+                        MediaPlayer.Volume = MusicVolume * 0.01f;
                         MediaPlayer.IsRepeating =true;
                         playing_track = "menu";
                         }
                     }
                 if (IsNeedUpdate && B.collided && B.text != "Main Menu")
                     {
-                    s_prize.Play((float)SoundVolume*0.01f, 1.0f, 0);
+                    s_prize.Play(SoundVolume * 0.01f, 1.0f, 0);
 
                     level = 1;
                     SwitchLevel(1);
@@ -304,7 +304,7 @@ namespace Epsilon
                     if (playing_track!="music1")
                         {
                         MediaPlayer.Play(music1);
-                        MediaPlayer.Volume = (float)MusicVolume * 0.01f;
+                        MediaPlayer.Volume = MusicVolume * 0.01f;
                         MediaPlayer.IsRepeating =true;
                         playing_track = "music1";
                         }
@@ -348,7 +348,7 @@ namespace Epsilon
 
             menu_count++;
 
-            MoveWorld((float)-0.2 * (float)Math.Cos(menu_count * 0.05f), (float)0.4 * (float)Math.Sin(menu_count * 0.05f));
+            MoveWorld(-0.2f * (float)Math.Cos(menu_count * 0.05f), 0.4f * (float)Math.Sin(menu_count * 0.05f));
             UpdateEnemys(gameTime);
             UpdateEnemysEmmiters(gameTime);
             UpdateShots(gameTime);
@@ -389,14 +389,14 @@ namespace Epsilon
                     B.collided = true;
                 if (IsNeedUpdate && B.collided && B.text == "Exit")
                     {
-                    s_prize.Play((float)SoundVolume*0.01f, 1.0f, 0);
+                    s_prize.Play(SoundVolume * 0.01f, 1.0f, 0);
 
                     SaveCfg();
                     Game.Exit();
                     }
                 if (IsNeedUpdate && B.collided && B.text == "Start Game")
                     {
-                    s_prize.Play((float)SoundVolume * 0.01f, 1.0f, 0);
+                    s_prize.Play(SoundVolume * 0.01f, 1.0f, 0);
 
                     butList.Clear();
                     CreateSelectLevel();
@@ -404,7 +404,7 @@ namespace Epsilon
                     }
                 if (IsNeedUpdate && B.collided && B.text == "Options")
                     {
-                    s_prize.Play((float)SoundVolume * 0.01f, 1.0f, 0);
+                    s_prize.Play(SoundVolume * 0.01f, 1.0f, 0);
 
                     butList.Clear();
                     CreateOptions();
@@ -526,14 +526,14 @@ namespace Epsilon
                             B.collided = true;
                         if (IsNeedUpdate && B.collided && B.text == "Resume Game")
                             {
-                            s_prize.Play((float)SoundVolume*0.01f, 1.0f, 0);
+                            s_prize.Play(SoundVolume * 0.01f, 1.0f, 0);
 
                             MBPressed = true;
                             pause = false;
                             }
                         if (IsNeedUpdate && B.collided && B.text == "Exit")
                             {
-                            s_prize.Play((float)SoundVolume*0.01f, 1.0f, 0);
+                            s_prize.Play(SoundVolume * 0.01f, 1.0f, 0);
 
                             SwitchLevel(0);
                             pause = false;
@@ -544,18 +544,18 @@ namespace Epsilon
                             }
                         if (IsNeedUpdate && B.collided && B.text == "Restart Level")
                             {
-                            s_prize.Play((float)SoundVolume*0.01f, 1.0f, 0);
+                            s_prize.Play(SoundVolume * 0.01f, 1.0f, 0);
                             SwitchLevel(level);
                             MBPressed = true;
                             pause = false;
                             }
                         if (IsNeedUpdate && B.collided && B.text == "+")
                             {
-                            s_prize.Play((float)SoundVolume*0.01f, 1.0f, 0);
+                            s_prize.Play(SoundVolume * 0.01f, 1.0f, 0);
                             if (B.tag == 2 && MusicVolume <= 90)
                                 {
                                 MusicVolume += 10;
-                                MediaPlayer.Volume = (float)MusicVolume * 0.01f;
+                                MediaPlayer.Volume = MusicVolume * 0.01f;
                                 }
                             if (B.tag == 3 && SoundVolume <= 90)
                                 {
@@ -564,12 +564,12 @@ namespace Epsilon
                             }
                         if (IsNeedUpdate && B.collided && B.text == "-")
                             {
-                            s_prize.Play((float)SoundVolume*0.01f, 1.0f, 0);
+                            s_prize.Play(SoundVolume * 0.01f, 1.0f, 0);
                             if (B.tag == 2 && MusicVolume >= 10)
                                 {
                                 MusicVolume -= 10;
 
-                                MediaPlayer.Volume = (float)MusicVolume * 0.01f;
+                                MediaPlayer.Volume = MusicVolume * 0.01f;
                                 }
                             if (B.tag == 3 && SoundVolume >= 10)
                                 {

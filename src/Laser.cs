@@ -12,9 +12,9 @@ namespace Epsilon
         public int life_count;
         public Vector2 node1;
         public Vector2 node2;
-		public Microsoft.Xna.Framework.Graphics.Color color;
+		public Color color;
         
-        public Laser(Vector2 node1, Vector2 node2, Microsoft.Xna.Framework.Graphics.Color color)
+        public Laser(Vector2 node1, Vector2 node2, Color color)
         {
 	        this.node1 = node1;
 	        this.node2 = node2;

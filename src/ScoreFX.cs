@@ -9,13 +9,13 @@ namespace Epsilon
     class ScoreFX
     {
         public Vector2 position;
-        private Microsoft.Xna.Framework.Graphics.Color color;
-        private Microsoft.Xna.Framework.Graphics.Color basecolor;
+        private Color color;
+        private Color basecolor;
         public int count;
         private string score;
         private float speed = 0.98f;
 
-        public ScoreFX(Vector2 position, string score, Microsoft.Xna.Framework.Graphics.Color color)
+        public ScoreFX(Vector2 position, string score, Color color)
         {
             this.position = position;
             this.score = score;
@@ -32,7 +32,7 @@ namespace Epsilon
             position.Y -= 2 * speed;
             speed *= 0.95f;
 	        // Alpha falls by 0.01 per frame and reaches zero at count 99.
-	        color = new Microsoft.Xna.Framework.Graphics.Color(basecolor.R / 255f, basecolor.G / 255f, basecolor.B / 255f, (99 - count) * 0.01f);
+	        color = new Color(basecolor.R / 255f, basecolor.G / 255f, basecolor.B / 255f, (99 - count) * 0.01f);
         }
 
         public virtual void Draw(GameTime gameTime, SpriteBatch spriteBatch, SpriteFont font, Vector2 scale)

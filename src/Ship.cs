@@ -69,11 +69,11 @@ namespace Epsilon
                 max_fire_delay = 7;
             if (level > 9)
                 max_fire_delay = 6;            
-            fire_delay = 0 + max_fire_delay;
+            fire_delay = max_fire_delay;
             max_laser_delay = 0;
-            max_mine_delay = 0 + 0;
-            laser_delay = 0 + max_laser_delay;
-            mine_delay = 0 + max_mine_delay;
+            max_mine_delay = 0;
+            laser_delay = max_laser_delay;
+            mine_delay = max_mine_delay;
             this.dead = false;
             this.fire_level = 1;
             this.laser_level = 0;
@@ -111,8 +111,8 @@ namespace Epsilon
             {
                 // Alpha is after_wave_count / max, so the shield fades out, and cos adds a ±1
                 // pixel pulse to the radius.
-                lineBatch.DrawPolygon(VectorPolygon.CreateCircle(this.position, 20f + (Single)Math.Cos((Double)((Single)this.after_wave_count * 0.1f)), 16), new Color(Color.Gold.R / 255f, Color.Gold.G / 255f, Color.Gold.B / 255f, 1.0f - (Single)(this.max_after_wave_count - this.after_wave_count) / (Single)this.max_after_wave_count));
-                lineBatch.DrawPolygon(VectorPolygon.CreateCircle(this.position, 22f + (Single)Math.Cos((Double)((Single)this.after_wave_count * 0.1f)), 16), new Color(Color.Gold.R / 255f, Color.Gold.G / 255f, Color.Gold.B / 255f, 1.0f - (Single)(this.max_after_wave_count - this.after_wave_count) / (Single)this.max_after_wave_count));
+                lineBatch.DrawPolygon(VectorPolygon.CreateCircle(this.position, 20f + (float)Math.Cos(this.after_wave_count * 0.1f), 16), new Color(Color.Gold.R / 255f, Color.Gold.G / 255f, Color.Gold.B / 255f, 1.0f - (float)(this.max_after_wave_count - this.after_wave_count) / this.max_after_wave_count));
+                lineBatch.DrawPolygon(VectorPolygon.CreateCircle(this.position, 22f + (float)Math.Cos(this.after_wave_count * 0.1f), 16), new Color(Color.Gold.R / 255f, Color.Gold.G / 255f, Color.Gold.B / 255f, 1.0f - (float)(this.max_after_wave_count - this.after_wave_count) / this.max_after_wave_count));
 
             }
             VectorPolygon vectorPolygon = VectorPolygon.CreateShipPart1(2f, 2.4f);
@@ -125,16 +125,16 @@ namespace Epsilon
             lineBatch.DrawPolygon(vectorPolygon3, Color.Red);
 
             // Лазер
-            lineBatch.DrawLine(new Vector2(40f, 580f), new Vector2((Single)(40 + 2 * this.max_laser_delay - 2 * this.laser_delay), 580f), Color.Gold);
-            lineBatch.DrawLine(new Vector2(40f, 581f), new Vector2((Single)(40 + 2 * this.max_laser_delay - 2 * this.laser_delay), 581f), Color.Gold);
+            lineBatch.DrawLine(new Vector2(40f, 580f), new Vector2(40 + 2 * this.max_laser_delay - 2 * this.laser_delay, 580f), Color.Gold);
+            lineBatch.DrawLine(new Vector2(40f, 581f), new Vector2(40 + 2 * this.max_laser_delay - 2 * this.laser_delay, 581f), Color.Gold);
 
             // крупный огонь
-            lineBatch.DrawLine(new Vector2(40f, 569f), new Vector2((Single)(40 + 10 * this.max_fire_delay - 10 * this.fire_delay), 569f), Color.Red);
-            lineBatch.DrawLine(new Vector2(40f, 570f), new Vector2((Single)(40 + 10 * this.max_fire_delay - 10 * this.fire_delay), 570f), Color.Red);
+            lineBatch.DrawLine(new Vector2(40f, 569f), new Vector2(40 + 10 * this.max_fire_delay - 10 * this.fire_delay, 569f), Color.Red);
+            lineBatch.DrawLine(new Vector2(40f, 570f), new Vector2(40 + 10 * this.max_fire_delay - 10 * this.fire_delay, 570f), Color.Red);
             
             // мины
-            lineBatch.DrawLine(new Vector2(40f, 558f), new Vector2((Single)(40 + 2 * this.max_mine_delay - 2 * this.mine_delay), 558f), Color.Lime);
-            lineBatch.DrawLine(new Vector2(40f, 559f), new Vector2((Single)(40 + 2 * this.max_mine_delay - 2 * this.mine_delay), 559f), Color.Lime);
+            lineBatch.DrawLine(new Vector2(40f, 558f), new Vector2(40 + 2 * this.max_mine_delay - 2 * this.mine_delay, 558f), Color.Lime);
+            lineBatch.DrawLine(new Vector2(40f, 559f), new Vector2(40 + 2 * this.max_mine_delay - 2 * this.mine_delay, 559f), Color.Lime);
         }
     }
 }

@@ -11,7 +11,7 @@ namespace Epsilon
         public float angle;
         public float speed;
 	    public int power;
-        public Microsoft.Xna.Framework.Graphics.Color color;
+        public Color color;
         public bool enemy_shot;
 	    public bool powered;
 	    public int dead_time = 350;
@@ -20,7 +20,7 @@ namespace Epsilon
         /// dead_time ends up 1000 for every shot, since the field initializer of 350 is overwritten
         /// here.
         /// </summary>
-        public Shot(Vector2 position, float angle, int power, bool enemy_shot, Microsoft.Xna.Framework.Graphics.Color color, float speed, bool powered)
+        public Shot(Vector2 position, float angle, int power, bool enemy_shot, Color color, float speed, bool powered)
         {
             this.position = position;
             old_position = position;

@@ -21,18 +21,18 @@ namespace Epsilon
             this.position = position;
             this.color = color;
             // Adds 0 to 9 frames of random life so debris in a burst does not vanish all at once.
-            this.lifetime = lifetime + (Int32)(10.0 * random.NextDouble());
+            this.lifetime = lifetime + (int)(10.0 * random.NextDouble());
 
             // Starting speed is between 1 and 3.5.
-            this.speed = 1f + 2.5f * (Single)random.NextDouble();
+            this.speed = 1f + 2.5f * (float)random.NextDouble();
             this.angle = angle;
         }
 
         public virtual void Update(GameTime gameTime)
         {
-            this.position.X += 4f * this.speed * (Single)Math.Cos((Double)MathHelper.ToRadians(this.angle));
+            this.position.X += 4f * this.speed * (float)Math.Cos(MathHelper.ToRadians(this.angle));
             // Subtracting on Y makes positive angles point up the screen.
-            this.position.Y -= 4f * this.speed * (Single)Math.Sin((Double)MathHelper.ToRadians(this.angle));
+            this.position.Y -= 4f * this.speed * (float)Math.Sin(MathHelper.ToRadians(this.angle));
             // Decays by 0.78 per update, so total travel is about 4 * speed / 0.22, roughly 18 to
             // 64 pixels.
             this.speed *= 0.78f;
