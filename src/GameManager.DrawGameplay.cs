@@ -334,7 +334,7 @@ namespace Epsilon
 						lineBatch.DrawPolygon(VectorPolygon.CreateCircle(new Vector2(20+i*40-800*x, 540+x*30), 16, 5), preset.color);
 					   // The energy prizes get a second, larger ring so they stand out from the
 					   // other prize presets.
-					   if (preset.prize_kinda == Prize.prize_kind.Energy50 || preset.prize_kinda == Prize.prize_kind.Energy100)
+					   if (preset.prize_kind == Prize.prize_kind.Energy50 || preset.prize_kind == Prize.prize_kind.Energy100)
 					   {
 						lineBatch.DrawPolygon(VectorPolygon.CreateCircle(new Vector2(20+i*40-800*x, 540+x*30), 21, 5), preset.color);
 					   }
@@ -392,10 +392,10 @@ namespace Epsilon
 					if(current_preset==pre)
 						{
 						if(pre.kind==Preset.obj_kind.Wall)spriteBatch.DrawString(font, string.Format("SelectedPreset: {0}",pre.kind), new Vector2(20,620), Color.Yellow);
-						if(pre.kind==Preset.obj_kind.Enemy)spriteBatch.DrawString(font, string.Format("SelectedPreset: {0}",pre.enemy_kinda), new Vector2(20,620), Color.Yellow);
+						if(pre.kind==Preset.obj_kind.Enemy)spriteBatch.DrawString(font, string.Format("SelectedPreset: {0}",pre.enemy_kind), new Vector2(20,620), Color.Yellow);
 						if(pre.kind==Preset.obj_kind.Triger)spriteBatch.DrawString(font, string.Format("SelectedPreset: Triger {0}",pre.triger_kind), new Vector2(20,620), Color.Yellow);
 					   if (pre.kind == Preset.obj_kind.Waypoint) spriteBatch.DrawString(font, string.Format("SelectedPreset: {0}", pre.kind), new Vector2(20, 620), Color.Yellow);
-					   if (pre.kind == Preset.obj_kind.Prize) spriteBatch.DrawString(font, string.Format("SelectedPreset: {0}", pre.prize_kinda), new Vector2(20, 620), Color.Yellow);
+					   if (pre.kind == Preset.obj_kind.Prize) spriteBatch.DrawString(font, string.Format("SelectedPreset: {0}", pre.prize_kind), new Vector2(20, 620), Color.Yellow);
 					   }
 				}
 

@@ -183,7 +183,7 @@ namespace Epsilon
                 if (mouse_state.LeftButton == ButtonState.Released && LBPressed)
                 {
                     LBPressed = false;
-                    enemysList.Add(new Enemy(new Vector2(((mouse_state.X / 10) * 10) + 5, ((mouse_state.Y / 10) * 10) + 5), current_preset.enemy_kinda, current_preset.color, wave, triger_id));
+                    enemysList.Add(new Enemy(new Vector2(((mouse_state.X / 10) * 10) + 5, ((mouse_state.Y / 10) * 10) + 5), current_preset.enemy_kind, current_preset.color, wave, triger_id));
                 }
 
                 if (mouse_state.RightButton == ButtonState.Pressed)
@@ -264,7 +264,7 @@ namespace Epsilon
                 if (mouse_state.LeftButton == ButtonState.Released && LBPressed)
                 {
                     LBPressed = false;
-                    prizesList.Add(new Prize(new Vector2(((mouse_state.X / 10) * 10) + 5, ((mouse_state.Y / 10) * 10) + 5), current_preset.prize_kinda, wave, current_preset.color));
+                    prizesList.Add(new Prize(new Vector2(((mouse_state.X / 10) * 10) + 5, ((mouse_state.Y / 10) * 10) + 5), current_preset.prize_kind, wave, current_preset.color));
                 }
 
                 if (mouse_state.RightButton == ButtonState.Pressed)
@@ -482,7 +482,7 @@ namespace Epsilon
             lasersList.Clear();
             partList.Clear();
             enemysList.Clear();
-            enemList.Clear();
+            emmitersList.Clear();
             fxList.Clear();
             trigersList.Clear();
             wallsList.Clear();
@@ -508,7 +508,7 @@ namespace Epsilon
                 // the enemy list. i-- keeps the next enemy from being skipped.
                 if (en.triger_id >= 20)
                 {
-                    enemList.Add(new EnemyEmmiter(en.position, en.kind, en.wave, en.triger_id, en.color));
+                    emmitersList.Add(new EnemyEmmiter(en.position, en.kind, en.wave, en.triger_id, en.color));
                     enemysList.RemoveAt(i--);
                 }
 

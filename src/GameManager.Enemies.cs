@@ -195,24 +195,24 @@ namespace Epsilon
             enemy.move_by_waypoint = false;
             // 999 marks "no waypoint found"; k keeps that value when every waypoint is blocked by
             // a wall.
-            int m_angle = 999, k = 999;
+            int min_ves = 999, k = 999;
             float min_dist = 1000000;
 
             for (int j = 0; j < wpList.Count; j++)
             {
               Waypoint wp = wpList[j];
               wp.see = false;
-              bool rchange = true;
+              bool in_sight = true;
 
               foreach (Wall w_line in wallsList)
               {
                 if (w_line.triger_id == 0 && Collision.LineLineIntersect(enemy.position, wp.position, w_line.node1, w_line.node2, out intersection2))
                 {
-                  rchange = false;
+                  in_sight = false;
                 }
               };
 
-              if (rchange)
+              if (in_sight)
               {
                 wp.see = true;
                 // dist_to_hero is the waypoint-to-ship distance; a waypoint is taken only with a
@@ -220,10 +220,10 @@ namespace Epsilon
                 wp.dist_to_hero = (ship.position - wp.position).Length();
 
                 // Strict less-than on ves means the first visible waypoint wins a tie.
-                if (wp.ves < m_angle && wp.dist_to_hero <= min_dist)
+                if (wp.ves < min_ves && wp.dist_to_hero <= min_dist)
                 {
                   min_dist = wp.dist_to_hero;
-                  m_angle = wp.ves;
+                  min_ves = wp.ves;
                   k = j;
                 }
               };
@@ -467,30 +467,30 @@ namespace Epsilon
             {
               if (Collision.CircleCircleIntersect(enemy_.position, enemy_.radius, enemy.position, enemy.radius))
               {
-                Vector2 v3 = enemy_.position - enemy.position;
+                Vector2 offset = enemy_.position - enemy.position;
 
-                float d4 = v3.LengthSquared();
+                float dist_sq = offset.LengthSquared();
 
                 float msum = enemy_.radius + enemy.radius;
                 // The separation moves only the other enemy, by 1% of the overlap scaled by the
                 // raw offset length, so deep overlaps resolve over several frames.
-                if (d4 < msum * msum)
+                if (dist_sq < msum * msum)
                 {
-                  Vector2 vec = v3 * ((float)Math.Sqrt(d4) - msum);
+                  Vector2 vec = offset * ((float)Math.Sqrt(dist_sq) - msum);
                   enemy_.position = enemy_.position - vec * 0.01f;
                 }
 
-                v3.Normalize();
+                offset.Normalize();
 
-                float a1 = Vector2.Dot(enemy_.velocity, v3);
-                float a2 = Vector2.Dot(enemy.velocity, v3);
+                float a1 = Vector2.Dot(enemy_.velocity, offset);
+                float a2 = Vector2.Dot(enemy.velocity, offset);
 
                 // Equal-mass exchange of normal velocity; the result is reset by the fixed speed-4
                 // headings below.
                 float optimizedP = (2.0f * (a1 - a2)) / (2);
 
-                enemy_.velocity -= optimizedP * v3;
-                enemy.velocity += optimizedP * v3;
+                enemy_.velocity -= optimizedP * offset;
+                enemy.velocity += optimizedP * offset;
 
                 // Seeded from real-time ticks, so every Random made in the same frame gives the
                 // same turn direction.
@@ -597,7 +597,7 @@ namespace Epsilon
         }
       };
       #region Управление таблицей респауна
-      foreach (EnemyEmmiter emmiter in enemList)
+      foreach (EnemyEmmiter emmiter in emmitersList)
       {
         // Emitters still waiting to spawn in this wave keep the wave open.
         if (emmiter.wave == wave) count_enemy++;

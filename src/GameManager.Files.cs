@@ -370,7 +370,7 @@ namespace Epsilon
   				m.position.Y = m.position.Y - y_speed;
   			}
 
-  			foreach (EnemyEmmiter m in enemList) {
+  			foreach (EnemyEmmiter m in emmitersList) {
   				m.position.X = m.position.X - x_speed;
   				m.position.Y = m.position.Y - y_speed;
   			}

@@ -20,7 +20,7 @@ namespace Epsilon
         /// <param name="gameTime">Game timer instance</param>
         public void UpdateOptions(GameTime gameTime)
             {
-            bool IsNeedUpdate = false, MBPressed = false;
+            bool clicked = false, clear_buttons = false;
 
             menu_count++;
 
@@ -68,7 +68,7 @@ namespace Epsilon
             if (Mouse.GetState().LeftButton == ButtonState.Released && LBPressed == true)
                 {
                 LBPressed = false;
-                IsNeedUpdate = true;
+                clicked = true;
                 }
             for (int c = 0; c < butList.Count; c++)
                 {
@@ -77,7 +77,7 @@ namespace Epsilon
                 if (Math.Abs(B.position.X - ((Mouse.GetState().X) / k_width) + B.size.X / 2) < B.size.X / 2 &&
                     Math.Abs(B.position.Y - ((Mouse.GetState().Y) / k_height) + B.size.Y / 2) < B.size.Y / 2)
                     B.collided = true;
-                if (IsNeedUpdate && B.collided && B.text == "Main Menu")
+                if (clicked && B.collided && B.text == "Main Menu")
                     {
                     s_prize.Play(SoundVolume * 0.01f, 1.0f, 0);
 
@@ -96,7 +96,7 @@ namespace Epsilon
                         playing_track = "menu";
                         }
                     }
-                if (IsNeedUpdate && B.collided && B.text == "+")
+                if (clicked && B.collided && B.text == "+")
                     {
                     s_prize.Play(SoundVolume * 0.01f, 1.0f, 0);
 
@@ -124,10 +124,10 @@ namespace Epsilon
                         
                     if (B.tag == 1)//Resolution
                         {
-                        bool FOUNDED = false;
+                        bool found = false;
                         foreach (Vector2 res in resolutions)
                             {
-                            if (FOUNDED)
+                            if (found)
                                 {
                                 mGraphics.PreferredBackBufferWidth = (int)res.X;
                                 mGraphics.PreferredBackBufferHeight = (int)res.Y;
@@ -135,7 +135,7 @@ namespace Epsilon
                                 break;
                                 }
                             if (mGraphics.PreferredBackBufferWidth == res.X && mGraphics.PreferredBackBufferHeight == res.Y)
-                                FOUNDED = true;
+                                found = true;
                             }
                         bloomComponent.ReInit();
 
@@ -154,7 +154,7 @@ namespace Epsilon
                         }
                     }
 
-                if (IsNeedUpdate && B.collided && B.text == "-")
+                if (clicked && B.collided && B.text == "-")
                     {
                     s_prize.Play(SoundVolume * 0.01f, 1.0f, 0);
 
@@ -170,11 +170,11 @@ namespace Epsilon
                         }
                     if (B.tag == 1)//Resolution
                         {
-                        bool FOUNDED = false;
+                        bool found = false;
                         for (int c1 = resolutions.Count-1; c1 >= 0; c1--)
                             {
                             Vector2 res = resolutions[c1];
-                            if (FOUNDED)
+                            if (found)
                                 {
                                 mGraphics.PreferredBackBufferWidth = (int)res.X;
                                 mGraphics.PreferredBackBufferHeight = (int)res.Y;
@@ -182,7 +182,7 @@ namespace Epsilon
                                 break;
                                 }
                             if (mGraphics.PreferredBackBufferWidth == res.X && mGraphics.PreferredBackBufferHeight == res.Y)
-                                FOUNDED = true;
+                                found = true;
                             }
                         bloomComponent.ReInit();
 
@@ -211,7 +211,7 @@ namespace Epsilon
                         gfx_quality-=1;
                     }
                 }
-            if (MBPressed)
+            if (clear_buttons)
                 butList.Clear();
             }
 
@@ -221,7 +221,7 @@ namespace Epsilon
         /// <param name="gameTime">Game timer instance</param>
         public void UpdateSelectLevel(GameTime gameTime)
             {
-            bool IsNeedUpdate = false, MBPressed = false;
+            bool clicked = false, clear_buttons = false;
 
             menu_count++;
 
@@ -267,7 +267,7 @@ namespace Epsilon
             if (Mouse.GetState().LeftButton == ButtonState.Released && LBPressed == true)
                 {
                 LBPressed = false;
-                IsNeedUpdate = true;
+                clicked = true;
                 }
             for (int c = 0; c < butList.Count; c++)
                 {
@@ -276,7 +276,7 @@ namespace Epsilon
                 if (Math.Abs(B.position.X - ((Mouse.GetState().X) / k_width) + B.size.X / 2) < B.size.X / 2 &&
                     Math.Abs(B.position.Y - ((Mouse.GetState().Y) / k_height) + B.size.Y / 2) < B.size.Y / 2)
                     B.collided = true;
-                if (IsNeedUpdate && B.collided && B.text == "Main Menu")
+                if (clicked && B.collided && B.text == "Main Menu")
                     {
                     s_prize.Play(SoundVolume * 0.01f, 1.0f, 0);
 
@@ -292,14 +292,14 @@ namespace Epsilon
                         playing_track = "menu";
                         }
                     }
-                if (IsNeedUpdate && B.collided && B.text != "Main Menu")
+                if (clicked && B.collided && B.text != "Main Menu")
                     {
                     s_prize.Play(SoundVolume * 0.01f, 1.0f, 0);
 
                     level = 1;
                     SwitchLevel(1);
                     screen = screen_kind.Gameplay;
-                    MBPressed = true;
+                    clear_buttons = true;
 
                     if (playing_track!="music1")
                         {
@@ -334,7 +334,7 @@ namespace Epsilon
                     ship.ApplyLevel(1, ship.energy_level);
                     }
                 }
-            if (MBPressed)
+            if (clear_buttons)
                 butList.Clear();
             }
 
@@ -344,7 +344,7 @@ namespace Epsilon
         /// <param name="gameTime">Game timer instance</param>
         public void UpdateMenu(GameTime gameTime)
             {
-            bool IsNeedUpdate = false, MBPressed = false;
+            bool clicked = false, clear_buttons = false;
 
             menu_count++;
 
@@ -378,7 +378,7 @@ namespace Epsilon
             if (Mouse.GetState().LeftButton == ButtonState.Released && LBPressed == true)
                 {
                 LBPressed = false;
-                IsNeedUpdate = true;
+                clicked = true;
                 }
             for (int c = 0; c < butList.Count; c++)
                 {
@@ -387,14 +387,14 @@ namespace Epsilon
                 if (Math.Abs(B.position.X - ((Mouse.GetState().X)/k_width)+B.size.X/2) < B.size.X/2 &&
                     Math.Abs(B.position.Y - ((Mouse.GetState().Y)/k_height)+B.size.Y/2) < B.size.Y/2)
                     B.collided = true;
-                if (IsNeedUpdate && B.collided && B.text == "Exit")
+                if (clicked && B.collided && B.text == "Exit")
                     {
                     s_prize.Play(SoundVolume * 0.01f, 1.0f, 0);
 
                     SaveCfg();
                     Game.Exit();
                     }
-                if (IsNeedUpdate && B.collided && B.text == "Start Game")
+                if (clicked && B.collided && B.text == "Start Game")
                     {
                     s_prize.Play(SoundVolume * 0.01f, 1.0f, 0);
 
@@ -402,7 +402,7 @@ namespace Epsilon
                     CreateSelectLevel();
                     screen = screen_kind.SelectLevel;
                     }
-                if (IsNeedUpdate && B.collided && B.text == "Options")
+                if (clicked && B.collided && B.text == "Options")
                     {
                     s_prize.Play(SoundVolume * 0.01f, 1.0f, 0);
 
@@ -411,7 +411,7 @@ namespace Epsilon
                     screen = screen_kind.Options;
                     }
                 }
-            if (MBPressed)
+            if (clear_buttons)
                 butList.Clear();
             }
 
@@ -507,14 +507,14 @@ namespace Epsilon
 
                 if (pause || ship.dead)
                     {
-                    bool IsNeedUpdate = false, MBPressed = false;
+                    bool clicked = false, clear_buttons = false;
 
                     if (Mouse.GetState().LeftButton == ButtonState.Pressed && LBPressed == false)
                         LBPressed = true;
                     if (Mouse.GetState().LeftButton == ButtonState.Released && LBPressed == true)
                         {
                         LBPressed = false;
-                        IsNeedUpdate = true;
+                        clicked = true;
                         }
 
                     for (int c = 0; c < butList.Count; c++)
@@ -524,14 +524,14 @@ namespace Epsilon
                         if (Math.Abs(B.position.X - ((Mouse.GetState().X) / k_width) + B.size.X / 2) < B.size.X / 2 &&
                             Math.Abs(B.position.Y - ((Mouse.GetState().Y) / k_height) + B.size.Y / 2) < B.size.Y / 2)
                             B.collided = true;
-                        if (IsNeedUpdate && B.collided && B.text == "Resume Game")
+                        if (clicked && B.collided && B.text == "Resume Game")
                             {
                             s_prize.Play(SoundVolume * 0.01f, 1.0f, 0);
 
-                            MBPressed = true;
+                            clear_buttons = true;
                             pause = false;
                             }
-                        if (IsNeedUpdate && B.collided && B.text == "Exit")
+                        if (clicked && B.collided && B.text == "Exit")
                             {
                             s_prize.Play(SoundVolume * 0.01f, 1.0f, 0);
 
@@ -542,14 +542,14 @@ namespace Epsilon
                             CreateSelectLevel();
                             screen = screen_kind.SelectLevel;
                             }
-                        if (IsNeedUpdate && B.collided && B.text == "Restart Level")
+                        if (clicked && B.collided && B.text == "Restart Level")
                             {
                             s_prize.Play(SoundVolume * 0.01f, 1.0f, 0);
                             SwitchLevel(level);
-                            MBPressed = true;
+                            clear_buttons = true;
                             pause = false;
                             }
-                        if (IsNeedUpdate && B.collided && B.text == "+")
+                        if (clicked && B.collided && B.text == "+")
                             {
                             s_prize.Play(SoundVolume * 0.01f, 1.0f, 0);
                             if (B.tag == 2 && MusicVolume <= 90)
@@ -562,7 +562,7 @@ namespace Epsilon
                                 SoundVolume += 10;
                                 }
                             }
-                        if (IsNeedUpdate && B.collided && B.text == "-")
+                        if (clicked && B.collided && B.text == "-")
                             {
                             s_prize.Play(SoundVolume * 0.01f, 1.0f, 0);
                             if (B.tag == 2 && MusicVolume >= 10)
@@ -577,7 +577,7 @@ namespace Epsilon
                                 }
                             }
                         }
-                    if (MBPressed)
+                    if (clear_buttons)
                         {
                         butList.Clear();
                         if (screen == screen_kind.Menu)
@@ -647,13 +647,13 @@ namespace Epsilon
 
             if (!editor)
                 {
-                byte baloom = 0;
+                byte mb_alpha = 0;
 
                 if (mb_enabled)
-                    baloom = 240;
+                    mb_alpha = 240;
 
                 spriteBatch.Begin(SpriteBlendMode.AlphaBlend, SpriteSortMode.Deferred, SaveStateMode.None);
-                spriteBatch.Draw(colorBuffer, Vector2.Zero, new Color(255, 255, 255, baloom));
+                spriteBatch.Draw(colorBuffer, Vector2.Zero, new Color(255, 255, 255, mb_alpha));
                 spriteBatch.End();
 
                 GraphicsDevice.ResolveBackBuffer(colorBuffer);

@@ -249,9 +249,9 @@ namespace Epsilon
 
         public void UpdateEnemysEmmiters(GameTime gameTime)
         {
-            for (int i = 0; i < enemList.Count; i++)
+            for (int i = 0; i < emmitersList.Count; i++)
             {
-                EnemyEmmiter em = enemList[i];
+                EnemyEmmiter em = emmitersList[i];
                 // Only emitters of the current wave tick and spawn. Emitters of later waves wait
                 // untouched in the list.
                 if (em.wave == wave)
@@ -270,7 +270,7 @@ namespace Epsilon
                     // An exhausted emitter is removed, and the index steps back so the next
                     // emitter is not skipped. An emitter that starts with need_to_spawn at 0 or
                     // below is removed on its first tick without spawning.
-                    if (em.need_to_spawn <= 0) enemList.RemoveAt(i--);
+                    if (em.need_to_spawn <= 0) emmitersList.RemoveAt(i--);
                 }
             }
         }

@@ -37,7 +37,7 @@ namespace Epsilon
 		List<Laser> lasersList = new List<Laser>();
 		List<Wall> wallsList = new List<Wall>();
 		List<Enemy> enemysList = new List<Enemy>();
-		List<EnemyEmmiter> enemList = new List<EnemyEmmiter>();
+		List<EnemyEmmiter> emmitersList = new List<EnemyEmmiter>();
 		List<particle> partList = new List<particle>();
 		List<Prize> prizesList = new List<Prize>();
 		List<ScoreFX> scorefxList = new List<ScoreFX>();

@@ -13,19 +13,19 @@ namespace Epsilon
         public bool selected;
         public obj_kind kind;
         public VectorPolygon polygone;
-        public Enemy.enemy_kind enemy_kinda;
+        public Enemy.enemy_kind enemy_kind;
         public int triger_kind;
-        public Prize.prize_kind prize_kinda;
+        public Prize.prize_kind prize_kind;
 
-        public Preset(Color color, bool selected, obj_kind kind, VectorPolygon polygone, Enemy.enemy_kind enemy_kinda, int triger_kind, Prize.prize_kind prize_kinda)
+        public Preset(Color color, bool selected, obj_kind kind, VectorPolygon polygone, Enemy.enemy_kind enemy_kind, int triger_kind, Prize.prize_kind prize_kind)
         {
             this.color = color;
             this.selected = selected;
             this.kind = kind;
             this.polygone = polygone;
-            this.enemy_kinda = enemy_kinda;
+            this.enemy_kind = enemy_kind;
             this.triger_kind = triger_kind;
-            this.prize_kinda = prize_kinda;
+            this.prize_kind = prize_kind;
         }
     }
 }

@@ -115,14 +115,14 @@ namespace Epsilon
                 lineBatch.DrawPolygon(VectorPolygon.CreateCircle(this.position, 22f + (float)Math.Cos(this.after_wave_count * 0.1f), 16), new Color(Color.Gold.R / 255f, Color.Gold.G / 255f, Color.Gold.B / 255f, 1.0f - (float)(this.max_after_wave_count - this.after_wave_count) / this.max_after_wave_count));
 
             }
-            VectorPolygon vectorPolygon = VectorPolygon.CreateShipPart1(2f, 2.4f);
-            VectorPolygon vectorPolygon3 = VectorPolygon.CreateShipPart4(1.6f, 2f);
+            VectorPolygon hull = VectorPolygon.CreateShipPart1(2f, 2.4f);
+            VectorPolygon engine = VectorPolygon.CreateShipPart4(1.6f, 2f);
             Matrix rotation = Matrix.CreateRotationZ(MathHelper.ToRadians(-90f + this.angle));
             Matrix rotationMatrix = rotation * Matrix.CreateTranslation(this.position.X, this.position.Y, 0f);
-            vectorPolygon.Transform(rotationMatrix);
-            vectorPolygon3.Transform(rotationMatrix);
-            lineBatch.DrawPolygon(vectorPolygon, Color.Lime);
-            lineBatch.DrawPolygon(vectorPolygon3, Color.Red);
+            hull.Transform(rotationMatrix);
+            engine.Transform(rotationMatrix);
+            lineBatch.DrawPolygon(hull, Color.Lime);
+            lineBatch.DrawPolygon(engine, Color.Red);
 
             // Лазер
             lineBatch.DrawLine(new Vector2(40f, 580f), new Vector2(40 + 2 * this.max_laser_delay - 2 * this.laser_delay, 580f), Color.Gold);
