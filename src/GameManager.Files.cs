@@ -300,7 +300,7 @@ namespace Epsilon
   			int kind = 0;
   			foreach(Triger t in trigersList) {
   				if(t.wave == wave) 
-				if(Collision.CircleCircleIntersect( t.position, 50, ship.position, 20)) {
+				if(Collision.CircleCircleIntersect( t.position, 50, ship.position, ship.radius)) {
 					id = t.id;
 					kind = t.kind;
 				}

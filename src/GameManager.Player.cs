@@ -180,9 +180,8 @@ namespace Epsilon
                 {
                     Wall wall = wallsList[i];
                     // Walls count if they belong to the current wave or have trigger id 0. The
-                    // ship is treated as a circle of radius 20 and is pushed out along the contact
-                    // normal by the overlap distance.
-                    if (!wall.hidden && (wall.wave == wave || wall.triger_id == 0) && Collision.CircleLineCollide(ship.position, 20f, wall.node1, wall.node2, ref cr))
+                    // ship's circle is pushed out along the contact normal by the overlap distance.
+                    if (!wall.hidden && (wall.wave == wave || wall.triger_id == 0) && Collision.CircleLineCollide(ship.position, ship.radius, wall.node1, wall.node2, ref cr))
                     {
                         MoveWorld((cr.Normal * cr.Distance).X, (cr.Normal * cr.Distance).Y);
                     }
